@@ -1379,6 +1379,7 @@ public class functions : MonoBehaviour, IRewardedVideoAdListener
         else
         {
             ScrollEnd.SetActive(true);
+            buttonSell.SetActive(true);
 
 
             endCard.sprite = ScrollEndCard.sprite;
