@@ -37,7 +37,7 @@ public class JobTests : Play
     [InlineData(20000)]
     public void CoinChestTakesItsPriceAndSpins(int price)
     {
-        Load(coins: 20000);
+        Load(("coins", 20000));
         Press("StartScroll " + price);
         Assert.Equal((20000 - price).ToString(), game.CoinsText.text);
         Assert.Equal(20000 - price, PlayerPrefs.GetInt("coins"));
@@ -50,7 +50,7 @@ public class JobTests : Play
     [InlineData(1400)]
     public void GemChestTakesItsPriceAndSpins(int price)
     {
-        Load(gems: 1400);
+        Load(("gems", 1400));
         Press("StartScrollGems " + price);
         Assert.Equal((1400 - price).ToString(), game.GemsText.text);
         Assert.True(game.scrolPanel.activeSelf);
@@ -65,7 +65,7 @@ public class JobTests : Play
         };
         HashSet<string> seen = new HashSet<string>();
         int spins = 0, legends = 0;
-        Load(gems: 1000000);
+        Load(("gems", 1000000));
         while (seen.Count < 9 && spins < 600)
         {
             Press("StartScrollGems 120");
@@ -120,11 +120,7 @@ public class JobTests : Play
     [Fact]
     public void SellAllcardsSellsAWholeSlot()
     {
-        PlayerPrefs.SetInt("legs", 1);
-        PlayerPrefs.SetInt("epic", 2);
-        PlayerPrefs.SetInt("rare", 3);
-        PlayerPrefs.SetInt("com", 4);
-        Load();
+        Load(("legs", 1), ("epic", 2), ("rare", 3), ("com", 4));
         Press("SellAllcards 1", "SellAllcards 2", "SellAllcards 3", "SellAllcards 4");
         Assert.Equal((20000 + 2 * 5000 + 3 * 1000 + 4 * 500).ToString(), game.CoinsText.text);
         Assert.All(game.cardsTextCountText, t => Assert.Equal("0/10", t.text));
@@ -134,7 +130,7 @@ public class JobTests : Play
     [Fact]
     public void ExchangeTradesCoinsAndGems()
     {
-        Load(coins: 150000);
+        Load(("coins", 150000));
         Press("buy80Gems");
         Assert.Equal((140000, 80), (game.coins, game.gems));
         Press("buy1200Gems");
@@ -147,7 +143,7 @@ public class JobTests : Play
     [Fact]
     public void DoubleCoinsDoublesOnceForTenThousandGems()
     {
-        Load(coins: 50000, gems: 10000);
+        Load(("coins", 50000), ("gems", 10000));
         Press("buyDoubleCoins");
         Assert.Equal((100000, 0), (game.coins, game.gems));
         Assert.True(game.Buttons[3].activeSelf);

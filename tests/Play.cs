@@ -28,10 +28,13 @@ public abstract class Play
     // The result is drawn when the chest opens and paid when the reel stops.
     protected string Won => game.ScrollEndCard.sprite.name.Split('[')[0];
 
-    protected void Load(int coins = 0, int gems = 0)
+    // Loads the scene over these saved PlayerPrefs.
+    protected void Load(params (string key, int value)[] saved)
     {
-        PlayerPrefs.SetInt("coins", coins);
-        PlayerPrefs.SetInt("gems", gems);
+        foreach ((string key, int value) in saved)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
         scene = new Scene();
     }
 

@@ -7,7 +7,7 @@ public class RuleTests : Play
     [Fact]
     public void ShortBalancesAndEmptySlotsAreRefusedAndNothingIsTaken()
     {
-        Load(coins: 9999, gems: 1199);
+        Load(("coins", 9999), ("gems", 1199));
         Press("StartScroll 10000", "StartScrollGems 1400", "buy80Gems", "buy1200Gems", "buy100000Coins", "buyDoubleCoins");
         Press("SellAllcards 1", "SellAllcards 2", "SellAllcards 3", "SellAllcards 4");
         Assert.Equal(10, Refusals());
@@ -18,7 +18,7 @@ public class RuleTests : Play
     [Fact]
     public void DoubleCoinsIsRefusedOnceBought()
     {
-        Load(coins: 50000, gems: 20000);
+        Load(("coins", 50000), ("gems", 20000));
         Press("buyDoubleCoins", "buyDoubleCoins");
         Assert.Equal(1, Refusals());
         Assert.Equal((100000, 10000), (game.coins, game.gems));
@@ -40,8 +40,7 @@ public class RuleTests : Play
     [Fact]
     public void SellIsHiddenOnlyWhenTenOfTheWonRarityAreKept()
     {
-        PlayerPrefs.SetInt("com", 10);
-        Load();
+        Load(("com", 10));
         do Press("StartScroll 0", "wait 20"); while (Won != "Commons");
         Assert.False(game.buttonSell.activeSelf);
         do Press("StartScroll 0", "wait 20"); while (Won == "Commons");
@@ -51,11 +50,7 @@ public class RuleTests : Play
     [Fact]
     public void QuestRowsBecomeClaimableAtTheirGoalsAndAFinishedSpinEndsTheTwentyMinutes()
     {
-        PlayerPrefs.SetInt("quest0", 99);
-        PlayerPrefs.SetInt("epic", 10);
-        PlayerPrefs.SetInt("rare", 10);
-        PlayerPrefs.SetInt("com", 9);
-        Load();
+        Load(("quest0", 99), ("epic", 10), ("rare", 10), ("com", 9));
         do Press("StartScroll 0", "wait 20", "SaveCard"); while (Won != "Commons");
         Assert.Equal(("100/100", true), (game.texts[0].text, game.Buttons[0].activeSelf));
         Assert.Equal(("1/1", true), (game.texts[4].text, game.Buttons[4].activeSelf));
