@@ -134,9 +134,10 @@ public class Scene
             lines.Add("won " + g.endCard.sprite.name + ", price " + g.priceText.text + (g.legendPanels.activeSelf ? ", legend panel" : "")
                 + (g.buttonSell.activeSelf ? "; SaveCard or Sell" : "; SaveCard (no Sell)"));
         }
-        if (panels.Any(p => objects[p].activeSelf))
+        string[] open = panels.Where(p => objects[p].activeSelf).ToArray();
+        if (open.Length > 0)
         {
-            lines.Add("open: " + string.Join(", ", panels.Where(p => objects[p].activeSelf)));
+            lines.Add("open: " + string.Join(", ", open));
         }
         return string.Join("\n", lines);
     }

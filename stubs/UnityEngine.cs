@@ -12,7 +12,6 @@ namespace UnityEngine
     public class GameObject
     {
         public string name;
-        private bool active = true;
         private readonly List<Component> components = new List<Component>();
 
         public GameObject(string name)
@@ -20,11 +19,11 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public bool activeSelf => active;
+        public bool activeSelf { get; private set; } = true;
 
         public void SetActive(bool value)
         {
-            active = value;
+            activeSelf = value;
         }
 
         public T AddComponent<T>() where T : Component, new()
