@@ -1260,9 +1260,8 @@ public class functions : MonoBehaviour, IRewardedVideoAdListener
             // smooth time, the bar drifts from 1 toward that band over the 20-second spin.
             scrollbar.value = Mathf.SmoothDamp(scrollbar.value, Random.Range(0.09f, 0.04f), ref currentVelocity, 6f);
             // A new scrollNuminate starts on every physics step while Scroll is true. Only the
-            // earliest one reaches its end, because it stops all the others through
-            // StopAllCoroutines.
-            StartCoroutine(scrollNuminate());
+            // earliest one reaches its end, because it stops all the others by name.
+            StartCoroutine("scrollNuminate");
         }
     }
 
@@ -1333,10 +1332,10 @@ public class functions : MonoBehaviour, IRewardedVideoAdListener
             postQuestData();
         }
 
-        // This also ends every other coroutine started on this component, including the ones
-        // FixedUpdate started on earlier frames and questTenMinutes if it is still waiting. Only
-        // the first scrollNuminate to finish does any work, so the payout happens once per spin.
-        StopAllCoroutines();
+        // This ends the other scrollNuminate coroutines that FixedUpdate started on earlier frames,
+        // and no other coroutine. Only the first scrollNuminate to finish does any work, so the
+        // payout happens once per spin.
+        StopCoroutine("scrollNuminate");
         Scroll = false;
         // Resets the reel to its starting end so the next spin begins from the same place.
         scrollbar.value = 1;
@@ -1467,7 +1466,6 @@ public class functions : MonoBehaviour, IRewardedVideoAdListener
 
     /// <summary>
     /// Marks quest 2 as ready after 1200 seconds (20 minutes) of continuous play in this session.
-    /// StopAllCoroutines in scrollNuminate cancels it if a spin ends first.
     /// </summary>
     IEnumerator questTenMinutes()
     {

@@ -91,28 +91,30 @@ namespace UnityEngine
         // Runs the routine at once up to its first yield; Engine.Run resumes it when its wait is over.
         public void StartCoroutine(IEnumerator routine)
         {
-            Coroutine coroutine = new Coroutine(routine);
+            StartCoroutine(routine, null);
+        }
+
+        // As in Unity, StopCoroutine(methodName) stops only the routines started by that name.
+        public void StartCoroutine(string methodName)
+        {
+            StartCoroutine((IEnumerator)Engine.Call(this, methodName), methodName);
+        }
+
+        private void StartCoroutine(IEnumerator routine, string methodName)
+        {
+            Coroutine coroutine = new Coroutine(routine) { methodName = methodName };
             coroutines.Add(coroutine);
             coroutine.Resume();
         }
 
-        // The compiler names the iterator of a method <method>d__N.
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine coroutine in coroutines)
             {
-                if (coroutine.routine.GetType().Name.StartsWith("<" + methodName + ">"))
+                if (coroutine.methodName == methodName)
                 {
                     coroutine.stopped = true;
                 }
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine coroutine in coroutines)
-            {
-                coroutine.stopped = true;
             }
         }
 
@@ -125,6 +127,7 @@ namespace UnityEngine
     internal class Coroutine
     {
         internal readonly IEnumerator routine;
+        internal string methodName;
         internal double resumeAt;
         internal bool stopped;
 
@@ -189,9 +192,9 @@ namespace UnityEngine
             }
         }
 
-        private static void Call(MonoBehaviour behaviour, string method)
+        internal static object Call(MonoBehaviour behaviour, string method)
         {
-            behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
+            return behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
         }
     }
 

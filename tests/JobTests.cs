@@ -22,7 +22,8 @@ public class JobTests : Play
         scene = new Scene();
         Assert.Equal(saved, scene.View());
         Assert.Contains("coins 12000, gems 135", saved);
-        Assert.Contains("1/100 | 0/10 | Completed! | 0/1 | 0/1; points 20/100", saved);
+        Assert.Contains("quests: 1/100 | ", saved);
+        Assert.Contains("Completed! | 0/1 | 0/1; points 20/100", saved);
         Assert.Contains("[gem] | Subscribe | [gem]", saved);
         Assert.Equal(1, game.cardsCount.Sum());
     }
@@ -179,11 +180,13 @@ public class JobTests : Play
         Assert.False(game.scrolPanel.activeSelf);
     }
 
-    [Fact]
-    public void TwentyMinutesOfPlayMakeQuestThreeClaimable()
+    [Theory]
+    [InlineData("wait 1200")]
+    [InlineData("StartScroll 0", "wait 1200")]
+    public void TwentyMinutesOfPlayMakeQuestThreeClaimable(params string[] lines)
     {
         Load();
-        Press("wait 1200");
+        Press(lines);
         Assert.Equal("1/1", game.texts[2].text);
         Assert.True(game.Buttons[2].activeSelf);
     }
@@ -213,6 +216,8 @@ public class JobTests : Play
         Assert.Equal("Subscribe", game.subsText[0].text);
         Press("getSubscribe 1", "wait 6");
         Assert.Equal(15, game.gems);
+        Press("getSubscribe 2", "getSubscribe 3", "wait 6");
+        Assert.Equal(45, game.gems);
     }
 
     [Fact]

@@ -48,13 +48,11 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void QuestRowsBecomeClaimableAtTheirGoalsAndAFinishedSpinEndsTheTwentyMinutes()
+    public void QuestRowsBecomeClaimableAtTheirGoals()
     {
         Load(("quest0", 99), ("epic", 10), ("rare", 10), ("com", 9));
         do Press("StartScroll 0", "wait 20", "SaveCard"); while (Won != "Commons");
         Assert.Equal(("100/100", true), (game.texts[0].text, game.Buttons[0].activeSelf));
         Assert.Equal(("1/1", true), (game.texts[4].text, game.Buttons[4].activeSelf));
-        Press("wait 1200");
-        Assert.Equal(("0/1", false), (game.texts[2].text, game.Buttons[2].activeSelf));
     }
 }
