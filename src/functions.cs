@@ -1275,7 +1275,7 @@ public class functions : MonoBehaviour, IRewardedVideoAdListener
         getQuestData();
         _get();
         _getInv();
-        StartCoroutine(questTenMinutes());
+        StartCoroutine(questTwentyMinutes());
 
         // Re-checks quest 4 at startup, so counts saved earlier still unlock it. The quest needs
         // 10 or more each of Epics, Rares and Commons.
@@ -1467,7 +1467,7 @@ public class functions : MonoBehaviour, IRewardedVideoAdListener
     /// <summary>
     /// Marks quest 2 as ready after 1200 seconds (20 minutes) of continuous play in this session.
     /// </summary>
-    IEnumerator questTenMinutes()
+    IEnumerator questTwentyMinutes()
     {
         yield return new WaitForSeconds(1200);
 
