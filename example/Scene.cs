@@ -119,20 +119,23 @@ public class Scene
     // What the player sees, in a few lines.
     public string View()
     {
-        functions g = Game;
         string[] rarities = { "Legendars", "Epics", "Rares", "Commons" };
         List<string> lines = new List<string>
         {
-            "coins " + g.CoinsText.text + ", gems " + g.GemsText.text + (g.scrolPanel.activeSelf ? "; the reel is spinning" : ""),
-            "quests: " + string.Join(" | ", Enumerable.Range(0, 5).Select(i => g.texts[i].text + (g.Buttons[i].activeSelf ? " [claim]" : "")))
-                + "; points " + g.texts[5].text + (g.championsChestBtn.activeSelf ? " [champion's chest]" : ""),
-            "inventory: " + string.Join(", ", Enumerable.Range(0, 4).Select(i => rarities[i] + " " + g.cardsTextCountText[i].text)),
-            "social: " + string.Join(" | ", Enumerable.Range(0, 3).Select(i => ((g.imagesGem[i].activeSelf ? "[gem] " : "") + g.subsText[i].text).Trim())),
+            "coins " + Game.CoinsText.text + ", gems " + Game.GemsText.text
+                + (Game.scrolPanel.activeSelf ? "; the reel is spinning" : ""),
+            "quests: " + string.Join(" | ", Enumerable.Range(0, 5).Select(i => Game.texts[i].text
+                + (Game.Buttons[i].activeSelf ? " [claim]" : "")))
+                + "; points " + Game.texts[5].text + (Game.championsChestBtn.activeSelf ? " [champion's chest]" : ""),
+            "inventory: " + string.Join(", ", Enumerable.Range(0, 4).Select(i => rarities[i] + " " + Game.cardsTextCountText[i].text)),
+            "social: " + string.Join(" | ", Enumerable.Range(0, 3).Select(i =>
+                ((Game.imagesGem[i].activeSelf ? "[gem] " : "") + Game.subsText[i].text).Trim())),
         };
-        if (g.ScrollEnd.activeSelf)
+        if (Game.ScrollEnd.activeSelf)
         {
-            lines.Add("won " + g.endCard.sprite.name + ", price " + g.priceText.text + (g.legendPanels.activeSelf ? ", legend panel" : "")
-                + (g.buttonSell.activeSelf ? "; SaveCard or Sell" : "; SaveCard (no Sell)"));
+            lines.Add("won " + Game.endCard.sprite.name + ", price " + Game.priceText.text
+                + (Game.legendPanels.activeSelf ? ", legend panel" : "")
+                + (Game.buttonSell.activeSelf ? "; SaveCard or Sell" : "; SaveCard (no Sell)"));
         }
         string[] open = panels.Where(p => objects[p].activeSelf).ToArray();
         if (open.Length > 0)
